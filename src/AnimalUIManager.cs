@@ -10,7 +10,7 @@ public class AnimalUIManager : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		SelteMex.MelrovikAds.destroyBanners();
+		PelderixAdSdk.MelrovikAds.destroyBanners();
 	}
 	
 	// Update is called once per frame

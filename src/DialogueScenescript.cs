@@ -10,7 +10,7 @@ public class DialogueScenescript : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		SelteMex.MelrovikAds.logScreen("Buyer & Seller Screen");
+		PelderixAdSdk.MelrovikAds.logScreen("Buyer & Seller Screen");
 		// Timings are linked: the buyer text is 44 characters at 0.1s each, about 4.4s, inside the
 		// 6s before the seller shows.
 		Invoke ("ShowBuyer",0.5f);

@@ -20,7 +20,7 @@ public class LevelSelection : MonoBehaviour
      void Start()
      {
 
-         GssAdSdk.MelrovikAds.logScreen("Level Selection");
+         PelderixAdSdk.MelrovikAds.logScreen("Level Selection");
          // SOUND
          BGSound = GameObject.Find("BGsound");
          if (BGSound)
@@ -61,7 +61,7 @@ public class LevelSelection : MonoBehaviour
 
              }
          }
-         GssAdSdk.MelrovikAds.getBanner("LevelSelection", 1, true);
+         PelderixAdSdk.MelrovikAds.getBanner("LevelSelection", 1, true);
 
      }
 
@@ -76,7 +76,7 @@ public class LevelSelection : MonoBehaviour
      public void LevelSelectBtnPressed(int levelno)
     {
 
-        GssAdSdk.MelrovikAds.destroyBanners();
+        PelderixAdSdk.MelrovikAds.destroyBanners();
 
         if (PlayerPrefs.GetInt("Sound") == 1)
         {

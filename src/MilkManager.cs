@@ -107,7 +107,7 @@ public class MilkManager : MonoBehaviour
 			gameObject.collider.enabled = false;
 			if (Application.loadedLevel == 2 || Application.loadedLevel == 4)
 			{
-				GameObject.Find ("GameManager").GetComponent<GameManager> ().StartCoroutine ("LevelComplete");	
+				GameObject.Find ("GameManager").GetComponent<GameManager> ().LevelSuccess ();	
 			}
 		}
 	}

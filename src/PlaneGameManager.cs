@@ -24,6 +24,7 @@ public class PlaneGameManager : MonoBehaviour
 	public AudioSource ambiancesound;
 	public AudioSource jetsound;
 	public AudioSource explodesound;
+	enum GameState { InPlay, Paused, Crashed }
 	private GameState gameState;
 	public GameObject indicatorArrow;
 	public GameObject landingPlane;

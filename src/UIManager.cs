@@ -30,8 +30,8 @@ public class UIManager : MonoBehaviour {
     
 	// Use this for initialization
 	void Start () {
-        GssAdSdk.MelrovikAds.logScreen("GamePlay");
-        GssAdSdk.MelrovikAds.destroyBanners();
+        PelderixAdSdk.MelrovikAds.logScreen("GamePlay");
+        PelderixAdSdk.MelrovikAds.destroyBanners();
         btnTap = GameObject.Find("BtnTap").GetComponent<AudioSource>();
         GM = GameObject.Find("GameManager").GetComponent<GameManager>();
         // The lifter is the bus itself; its child Animation holds the Liftup clip.
