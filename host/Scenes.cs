@@ -9,7 +9,10 @@ public static partial class Scenes
 {
 	public static Dictionary<int, Action> BuildList()
 	{
-		return new Dictionary<int, Action> { { 0, MainMenuScene }, { 1, LevelSelectionScene } };
+		return new Dictionary<int, Action> 
+		{
+			{ 0, MainMenuScene }, { 1, LevelSelectionScene }, { 2, LifterSelectionScene }, { 5, PlaneScene }, { 6, DialogueScene }
+		};
 	}
 
 	static GameObject Make(string name, GameObject parent, params Type[] types)
@@ -98,5 +101,18 @@ public static partial class Scenes
 		selection.LevelBtnParent = buttons;
 		selection.loadingimage = Hidden(Make("Loading", typeof(RawImage)));
 		selection.MainCamera = camera;
+	}
+
+	static void LifterSelectionScene()
+	{
+		Make("Main Camera", typeof(Camera), typeof(AudioListener));
+		Sound("BtnTap");
+		LifterSelection selection = Make("LifterSelection", typeof(LifterSelection)).GetComponent<LifterSelection>();
+		selection.lifterPanel = Make("LifterPanel");
+		selection.rightBtn = Make("RightBtn", typeof(Button));
+		selection.leftBtn = Hidden(Make("LeftBtn", typeof(Button)));
+		selection.lockImage = Make("Lock", typeof(RawImage));
+		selection.unlockAll = Make("UnlockAllBtn", typeof(Button));
+		selection.loadingimage = Hidden(Make("Loading", typeof(RawImage)));
 	}
 }

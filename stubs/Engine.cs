@@ -62,11 +62,11 @@ namespace UnityEngine
 			}
 			Call("Update");
 			foreach (Coroutine c in coroutines.ToArray())
-				if (frame > c.frame && time >= c.resumeAt && coroutines.Contains(c))
+				if (frame > c.frame && Due(c.resumeAt) && coroutines.Contains(c))
 					c.Advance();
 			foreach (Timer t in timers.ToArray())
 			{
-				if (time < t.due || !timers.Contains(t))
+				if (!Due(t.due) || !timers.Contains(t))
 					continue;
 				if (t.repeat > 0)
 					t.due += t.repeat;
@@ -78,6 +78,12 @@ namespace UnityEngine
 					Invoke(t.owner, t.method, null);
 			}
 			Flush();
+		}
+
+		/// <summary>Frames of 0.02 s don't add up exactly in floats, so a wait may end a hair early.</summary>
+		static bool Due(double at)
+		{
+			return time >= at - 1e-4;
 		}
 
 		/// <summary>Ends a frame or a host command: a pending scene load, then the Starts it brings.</summary>
@@ -103,8 +109,8 @@ namespace UnityEngine
 				foreach (GameObject go in objects.ToArray())
 					go.AwakeAll();
 				Console.WriteLine("Loaded scene " + level);
-				RunStarts();
 			}
+			RunStarts();
 		}
 
 		static void RunStarts()

@@ -132,6 +132,6 @@ public class LevelSelectionTests : SceneTest
 		Assert.Equal(0, Application.loadedLevel);
 		Run("load 1", "LevelSelection LevelSelectBtnPressed 3");
 		Assert.Equal(3, PlayerPrefs.GetInt("CurrentLevel"));
-		Assert.True(Obj("Loading").activeSelf);
+		Assert.Equal(2, Application.loadedLevel);
 	}
 }
