@@ -11,7 +11,7 @@ public static partial class Scenes
 	{
 		return new Dictionary<int, Action> 
 		{
-			{ 0, MainMenuScene }, { 1, LevelSelectionScene }, { 2, LifterSelectionScene }, { 5, PlaneScene }, { 6, DialogueScene }
+			{ 0, MainMenuScene }, { 1, LevelSelectionScene }, { 2, LifterSelectionScene }, { 3, HorseScene }, { 5, PlaneScene }, { 6, DialogueScene }
 		};
 	}
 
@@ -19,6 +19,7 @@ public static partial class Scenes
 	{
 		GameObject go = new GameObject(name, types);
 		go.transform.parent = parent == null ? null : parent.transform;
+		go.transform.localPosition = Vector3.zero;
 		return go;
 	}
 
@@ -36,6 +37,16 @@ public static partial class Scenes
 	static GameObject At(GameObject go, float x, float y, float z)
 	{
 		go.transform.position = new Vector3(x, y, z);
+		return go;
+	}
+
+	/// <summary>A box collider standing on the object's position.</summary>
+	static GameObject Box(GameObject go, bool trigger, float x, float y, float z)
+	{
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.isTrigger = trigger;
+		box.size = new Vector3(x, y, z);
+		box.center = new Vector3(0, y / 2, 0);
 		return go;
 	}
 

@@ -24,7 +24,7 @@ public class LifterSelectionTests : SceneTest
 	{
 		Run("load 2", "LifterSelection RightBtnPressed", "wait 0.6", "LifterSelection SelectBtnPressed");
 		Assert.Equal(2, PlayerPrefs.GetInt("CurrentLifter"));
-		Assert.True(Obj("Loading").activeSelf);
+		Assert.Equal(3, Application.loadedLevel);
 	}
 
 	[Fact]
