@@ -11,7 +11,7 @@ public static partial class Scenes
 	{
 		return new Dictionary<int, Action> 
 		{
-			{ 0, MainMenuScene }, { 1, LevelSelectionScene }, { 2, LifterSelectionScene }, { 3, HorseScene }, { 5, PlaneScene }, { 6, DialogueScene }
+			{ 0, MainMenuScene }, { 1, LevelSelectionScene }, { 2, LifterSelectionScene }, { 3, HorseScene }, { 4, DriveScene }, { 5, PlaneScene }, { 6, DialogueScene }
 		};
 	}
 

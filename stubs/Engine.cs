@@ -163,9 +163,10 @@ namespace UnityEngine
 				if (result is IEnumerator && target is MonoBehaviour)
 					((MonoBehaviour)target).StartCoroutine((IEnumerator)result);
 			}
-			catch (TargetInvocationException e)
+			catch (Exception e)
 			{
-				Console.WriteLine(e.InnerException.GetType().Name + " in " + target.GetType().Name + "." + name + ": " + e.InnerException.Message);
+				Exception inner = e.InnerException ?? e;
+				Console.WriteLine(inner.GetType().Name + " in " + target.GetType().Name + "." + name + ": " + inner.Message);
 			}
 			return true;
 		}

@@ -75,7 +75,7 @@ public class PlaneTests : SceneTest
 		Assert.True(Get<TweenPosition>("LevelSuccessPanel").enabled);
 		Assert.Equal(1, Count("ShowUnityVideo"));
 		Run("GameManager NextBTN");
-		Assert.True(Obj("Loading").activeSelf);
+		Assert.Equal(4, Application.loadedLevel);
 	}
 
 	[Fact]
