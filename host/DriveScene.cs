@@ -1,4 +1,5 @@
-// Scene 4 of the build list: the drive, with three levels of two stops and an end point for each part.
+// Scene 4 of the build list: the drive, with three levels of two stops and an end point for each part, and
+// what the drive meets beside the road.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -12,10 +13,10 @@ public static partial class Scenes
 		Sound("StopTruck", sounds, 1);
 		Sound("GoTruck", sounds);
 		Sound("Levelcompletesound", sounds);
-		Box(Make("Ground"), false, 2000, 2, 2000).transform.position = new Vector3(0, -3, 0);
+		At(Box(Make("Ground"), false, 2000, 2, 2000), 0, -3, 0);
 		Make("CanMove", typeof(CanMoveAnimal));
 
-		GameObject truck = Box(Make("Truck", typeof(Rigidbody), typeof(Animation)), false, 2, 2, 4);
+		GameObject truck = Box(Make("Truck", typeof(Rigidbody), typeof(Animation), typeof(TrafficCollision)), false, 2, 2, 4);
 		truck.tag = "Player";
 		truck.GetComponent<Animation>().AddClip("Liftup", 1);
 		Hidden(Make("man", truck));
@@ -24,7 +25,7 @@ public static partial class Scenes
 		for (int i = 1; i <= 3; i++)
 		{
 			Make("Horse" + i, animals, typeof(SkinnedMeshRenderer));
-			Hidden(Make("Horse" + i, moving, typeof(Animation))).GetComponent<Animation>().AddClip("Idle", 1);
+			Hidden(Make("HorseMove" + i, moving, typeof(Animation))).GetComponent<Animation>().AddClip("Idle", 1);
 		}
 		At(Make("CamPos", truck), 0, 4, -8);
 		Make("truck", truck, typeof(Animation)).GetComponent<Animation>().AddClip("close", 1);
@@ -86,6 +87,30 @@ public static partial class Scenes
 		UIController controls = Make("UIController", typeof(UIController)).GetComponent<UIController>();
 		controls.UI_GearHandle = Make("GearHandle", panels.GameplayUI, typeof(RectTransform));
 		controls.HUDImage = Make("HUDImage", panels.GameplayUI);
+		Roadside(ui);
+	}
+
+	/// <summary>What the drive meets beside the road: traffic, water, a checkpost, a load, a man and the milk round.</summary>
+	static void Roadside(GameObject ui)
+	{
+		At(Box(Make("TrafficCar", typeof(Rigidbody)), false, 2, 2, 2), 10, 0, 0).tag = "TrafficCar";
+		At(Box(Make("Water00"), false, 6, 2, 6), -20, 0, 0);
+		At(Box(Make("Checkpost", typeof(CheckpostWarn)), true, 6, 4, 2), 0, 0, -30);
+		At(Box(Make("Load", typeof(Rigidbody), typeof(LiftObjectScript)), false, 1, 1, 1), 20, 0, 20);
+		At(Box(Make("DropZone"), true, 4, 4, 4), 30, 0, 20).tag = "EndPoint";
+		At(Box(Make("Man", typeof(Rigidbody), typeof(Animator), typeof(ManWalk), typeof(ManCollision)), false, 1, 2, 1), -20, 0, 20);
+		At(Box(Make("Van", typeof(Rigidbody)), false, 2, 2, 3), 80, 0, -40).tag = "Vehicle";
+		Label("MilkBottleNum", ui);
+		Label("DropPoints_Num", ui);
+		Make("FillSlider", ui, typeof(Slider));
+		GameObject tank = Hidden(Make("TankFill", ui, typeof(Image)));
+		MilkManager shop = At(Box(Make("MilkShop", typeof(Renderer), typeof(MilkManager)), true, 6, 4, 6), 40, 0, -40).GetComponent<MilkManager>();
+		shop.MilkBottles_Required = 1;
+		shop.TankFill_Slider = tank;
+		MilkCustomer customer = At(Box(Make("Customer", typeof(Renderer), typeof(ParticleEmitter), typeof(MilkCustomer)), true, 6, 4, 6), 60, 0, -40).GetComponent<MilkCustomer>();
+		customer.GetComponent<ParticleEmitter>().enabled = false;
+		customer.MilkDrop_Slider = Hidden(Make("DropSlider", ui, typeof(Slider)));
+		customer.TankFill_Slider = tank;
 	}
 
 	/// <summary>A level: its countdown child, two stops, and a start and a hidden end point for each part.</summary>
@@ -110,6 +135,8 @@ public static partial class Scenes
 			Make("Target", end);
 		}
 		Hidden(At(Make("AnimalEnd", level), 0, 0, 140));
+		if (number == 3)
+			At(Box(Make("Claw", level, typeof(ClawCollision)), true, 2, 2, 2), -40, 0, -40);
 		return level;
 	}
 }

@@ -130,7 +130,7 @@ namespace UnityEngine
 					near = System.Math.Max(near, System.Math.Min(t1, t2));
 					far = System.Math.Min(far, System.Math.Max(t1, t2));
 				}
-				if (near <= far && near < best)
+				if (near <= far && far > 0 && near < best)
 				{
 					best = near;
 					hit = new RaycastHit { distance = near, point = origin + dir * near, collider = c };

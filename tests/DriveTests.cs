@@ -230,6 +230,36 @@ public class DriveTests : SceneTest
 	}
 
 	[Fact]
+	public void D14_DeliveringTheHorse()
+	{
+		Run("load 4");
+		DoStops();
+		Run("GameManager TruckReached");
+		Animation door = Get<Animation>("truck");
+		Assert.True(door.IsPlaying("close"));
+		Assert.Equal(-0.5f, door["close"].speed);
+		Assert.Equal(1, door["close"].time);
+		Assert.True(Obj("AnimalEnd").activeSelf);
+		Assert.True(Obj("Controller").activeSelf);
+		Assert.True(Get<Rigidbody>("Truck").isKinematic);
+		Assert.False(Obj("Horse1").activeSelf);
+		Assert.True(Obj("HorseMove1").activeSelf);
+		Assert.Null(Obj("HorseMove1").transform.parent);
+		Run("GameManager HorseReached");
+		Assert.True(Get<AudioSource>("Levelcompletesound").isPlaying);
+		Assert.Equal(Obj("AnimalCam").transform.position, Obj("EndingCam").transform.position);
+		Assert.False(Obj("AnimalCam").activeSelf);
+		Assert.False(Get<CanMoveAnimal>("CanMove").canMove);
+		Assert.True(Get<Animation>("HorseMove1").IsPlaying("Idle"));
+		Assert.False(Obj("Controller").activeSelf);
+		Run("wait 2.9");
+		Assert.NotEqual(Obj("AnimalCam").transform.position, Obj("EndingCam").transform.position);
+		Assert.Equal(GameManager.GameState.None, GM.gameState);
+		Run("wait 0.2");
+		Assert.Equal(GameManager.GameState.LevelSuccess, GM.gameState);
+	}
+
+	[Fact]
 	public void D13_LightsAndHorn()
 	{
 		Run("load 4", "UIManager LightsToggle LightsBtn");
@@ -244,5 +274,112 @@ public class DriveTests : SceneTest
 		Assert.True(Get<AudioSource>("Horn").isPlaying);
 		Run("UIManager hornSoundStop");
 		Assert.False(Get<AudioSource>("Horn").isPlaying);
+	}
+}
+
+public class RoadsideTests : SceneTest
+{
+	static GameManager GM
+	{
+		get { return Get<GameManager>("GameManager"); }
+	}
+
+	[Fact]
+	public void D5_DamageAndWater()
+	{
+		Run("load 4", "UIManager StartBtnPressed", "push Truck 15 0 0", "wait 1");
+		Assert.Equal(0.85f, Get<Slider>("DamageSlider").value, 3);
+		Get<Slider>("DamageSlider").value = 0.1f;
+		Run("move Truck 0 0 0", "wait 0.1");
+		Assert.Equal(GameManager.GameState.InGame, GM.gameState);
+		Run("wait 1");
+		Assert.Equal(GameManager.GameState.LevelFail, GM.gameState);
+		Assert.Equal("Truck Crashed", Get<Text>("GameoverText").text);
+		Run("load 4", "move Truck -20 0 0", "wait 0.1", "UIManager StartBtnPressed", "wait 0.1");
+		Assert.Equal(GameManager.GameState.InGame, GM.gameState);
+		Run("move Truck 0 0 0", "wait 0.1", "move Truck -20 0 0", "wait 0.1");
+		Assert.Equal(GameManager.GameState.LevelFail, GM.gameState);
+		Assert.True(Get<BoxCollider>("Water00").isTrigger);
+		Assert.Equal(0, Time.timeScale);
+	}
+
+	[Fact]
+	public void D6_Checkpost()
+	{
+		Run("load 4", "move Truck 0 0 -30", "wait 0.1");
+		Assert.True(Obj("WarningText").activeSelf);
+		Assert.False(Obj("Checkpost").activeSelf);
+		Run("wait 2");
+		Assert.False(Obj("WarningText").activeSelf);
+	}
+
+	[Fact]
+	public void D15_LiftedLoad()
+	{
+		Run("load 4", "UIManager StartBtnPressed", "move Load 20 4 20", "wait 0.1");
+		LiftObjectScript load = Get<LiftObjectScript>("Load");
+		Assert.True(load.isLifted);
+		Run("move Load 20 1.2 20", "wait 0.1");
+		Assert.True(load.isLifted);
+		Run("move Load 20 0.5 20", "wait 0.1");
+		Assert.False(load.isLifted);
+		Run("move Truck 20 0 20", "move Load 20 1.8 20", "wait 0.1");
+		Assert.True(GM.isLifterFull);
+		Run("move Load 20 0.5 20", "wait 0.1");
+		Assert.False(GM.isLifterFull);
+		Run("move Truck 0 0 0", "move Load 30 2 20", "wait 0.1");
+		Assert.Equal(0, Count("CHECK LEVEL END"));
+		Run("move Load 30 0.5 20", "wait 0.5");
+		Assert.Equal(1, Count("CHECK LEVEL END"));
+		Run("move Load 20 40 20", "wait 0.1");
+		Assert.Equal(GameManager.GameState.LevelFail, GM.gameState);
+	}
+
+	[Fact]
+	public void D16_Pedestrian()
+	{
+		Run("load 4", "wait 0.1");
+		Assert.Equal(1f, Get<Animator>("Man").parameters["Speed"]);
+		Assert.Equal(RigidbodyConstraints.FreezeRotation, Get<Rigidbody>("Man").constraints);
+		Run("move Truck -20 0 20", "wait 0.1");
+		Assert.Null(GameObject.Find("Man"));
+	}
+
+	[Fact]
+	public void D17_Milk()
+	{
+		Run("load 4", "move Van 40 0 -40", "wait 0.5");
+		Assert.Equal(0.5f, Get<Slider>("FillSlider").value, 1);
+		Run("wait 0.6");
+		Assert.False(Get<Renderer>("MilkShop").enabled);
+		Assert.False(Obj("FillSlider").activeSelf);
+		Assert.Equal("1", Get<Text>("MilkBottleNum").text);
+		Run("move Van 60 0 -40", "wait 1.5");
+		Assert.Equal(2, Get<Slider>("DropSlider").value, 0);
+		Run("wait 1.6");
+		Assert.False(Get<Renderer>("Customer").enabled);
+		Assert.Equal("0", Get<Text>("MilkBottleNum").text);
+		Assert.Equal("1/1", Get<Text>("DropPoints_Num").text);
+		Assert.Equal(GameManager.GameState.LevelSuccess, GM.gameState);
+		Run("load 4");
+		Get<Collider>("MilkShop").enabled = false;
+		Run("move Truck 60 0 -40", "wait 5");
+		Assert.Equal(0.5f, Get<Image>("TankFill").fillAmount, 1);
+		Assert.True(Get<ParticleEmitter>("Customer").enabled);
+		Run("wait 5.1");
+		Assert.False(Get<ParticleEmitter>("Customer").emit);
+		Assert.False(Get<Collider>("Customer").enabled);
+		Assert.True(Get<Collider>("MilkShop").enabled);
+	}
+
+	[Fact]
+	public void D18_Claw()
+	{
+		PlayerPrefs.SetInt("CurrentLevel", 3);
+		Run("load 4", "wait 0.1");
+		Assert.Equal(5, Count("CLAW COLLISION"));
+		Run("move Truck -40 0 -40", "wait 0.02");
+		Assert.Equal(1, Count("Trigger NAME:Truck"));
+		Assert.Equal(1, Count("Trigger TAG:Player"));
 	}
 }
