@@ -121,8 +121,14 @@ public static class Host
 	{
 		if (v is UnityEngine.Object)
 			return (UnityEngine.Object)v ? ((UnityEngine.Object)v).name : "null";
-		if (v == null || v is string || !(v is IEnumerable))
-			return v == null ? "null" : v is float ? ((float)v).ToString("0.###") : v is string ? "\"" + v + "\"" : v.ToString();
-		return "[" + string.Join(", ", ((IEnumerable)v).Cast<object>().Select(Format)) + "]";
+		if (v == null)
+			return "null";
+		if (v is string)
+			return "\"" + v + "\"";
+		if (v is float)
+			return ((float)v).ToString("0.###");
+		if (v is IEnumerable)
+			return "[" + string.Join(", ", ((IEnumerable)v).Cast<object>().Select(Format)) + "]";
+		return v.ToString();
 	}
 }

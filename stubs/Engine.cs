@@ -74,8 +74,8 @@ namespace UnityEngine
 					timers.Remove(t);
 				if (t.action != null)
 					t.action();
-				else if (t.owner)
-					Invoke(t.owner, t.method, null);
+				else if (t.owner && !Invoke(t.owner, t.method, null))
+					Console.WriteLine("Trying to Invoke method: " + t.owner.GetType().Name + "." + t.method + " couldn't be called.");
 			}
 			Flush();
 		}
@@ -156,9 +156,9 @@ namespace UnityEngine
 			if (m == null)
 				return false;
 			ParameterInfo[] ps = m.GetParameters();
-			object[] args = ps.Length == 0 ? null : new[] { arg is IConvertible && ps[0].ParameterType.IsPrimitive ? Convert.ChangeType(arg, ps[0].ParameterType) : arg };
 			try
 			{
+				object[] args = ps.Length == 0 ? null : new[] { arg is IConvertible && ps[0].ParameterType.IsPrimitive ? Convert.ChangeType(arg, ps[0].ParameterType) : arg };
 				object result = m.Invoke(target, args);
 				if (result is IEnumerator && target is MonoBehaviour)
 					((MonoBehaviour)target).StartCoroutine((IEnumerator)result);

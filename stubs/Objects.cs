@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -91,11 +92,6 @@ namespace UnityEngine
 		{
 			GameObject go = o is Component ? ((Component)o).gameObject : (GameObject)o;
 			go.transform.root.gameObject.keep = true;
-		}
-
-		public override string ToString()
-		{
-			return name;
 		}
 	}
 
@@ -366,7 +362,11 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string method)
 		{
-			return StartCoroutine((IEnumerator)Engine.Method(GetType(), method).Invoke(this, null));
+			MethodInfo m = Engine.Method(GetType(), method);
+			if (m != null)
+				return StartCoroutine((IEnumerator)m.Invoke(this, null));
+			Console.WriteLine("Coroutine '" + method + "' couldn't be started!");
+			return null;
 		}
 
 		public void Invoke(string method, float time)
