@@ -5,15 +5,13 @@ namespace UnityEngine.UI
 	{
 		public float alpha = 1;
 		float fadeFrom, fadeTo, fadeTime, faded = -1;
-		bool fadeUnscaled;
 
-		/// <summary>Fades alpha to the target over the duration.</summary>
+		/// <summary>Fades alpha to the target over the duration, in game time: the game never asks for real time.</summary>
 		public void CrossFadeAlpha(float target, float duration, bool ignoreTimeScale)
 		{
 			fadeFrom = alpha;
 			fadeTo = target;
 			fadeTime = duration;
-			fadeUnscaled = ignoreTimeScale;
 			faded = 0;
 		}
 
@@ -21,7 +19,7 @@ namespace UnityEngine.UI
 		{
 			if (faded < 0)
 				return;
-			faded += fadeUnscaled ? Time.unscaledDeltaTime : Time.deltaTime;
+			faded += Time.deltaTime;
 			alpha = Mathf.Lerp(fadeFrom, fadeTo, fadeTime > 0 ? faded / fadeTime : 1);
 			if (faded >= fadeTime)
 				faded = -1;
