@@ -90,10 +90,10 @@ public class UIManager : MonoBehaviour {
         Time.timeScale = 0;
         PausePanel.GetComponent<TweenPosition>().PlayForward();
         DisableGamePlayUI();
-        // The controller is remembered only when active, so resume shows it only if pause hid it.
+        // Resume shows the controller only if this pause hid it.
+        wasConActive = GM.controller.activeSelf;
         if (GM.controller.activeSelf)
         {
-            wasConActive = GM.controller.activeSelf;
             GM.controller.SetActive(false);
         }
 
