@@ -18,10 +18,8 @@ public class TimerScript : MonoBehaviour
         if (gameObject.GetComponent<GameManager>().gameState == GameManager.GameState.InGame) {
             countDownSeconds -= Time.deltaTime;
 
-            float minutes = Mathf.Floor(countDownSeconds/60);
-            // Rounding can yield 60, e.g. 59.6 s left; that case is shown as "00" with minutes
-            // unchanged.
-            float seconds = Mathf.RoundToInt(countDownSeconds%60);
+            float minutes = Mathf.Floor(Mathf.RoundToInt(countDownSeconds)/60);
+            float seconds = Mathf.RoundToInt(countDownSeconds)%60;
 
             string minutesText = string.Empty;
             string secondsText = string.Empty;
@@ -43,11 +41,6 @@ public class TimerScript : MonoBehaviour
 				secondsText = seconds.ToString();
 			}
             
-			if (seconds == 60)
-			{
-				secondsText = "00";
-			}
-
 
 
 
