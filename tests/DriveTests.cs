@@ -107,6 +107,9 @@ public class DriveTests : SceneTest
 		Run("load 4", "wait 1");
 		Assert.Equal(90, Get<TimerScript>("GameManager").countDownSeconds);
 		Run("UIManager StartBtnPressed");
+		Get<TimerScript>("GameManager").countDownSeconds = 120;
+		Run("wait 0.5");
+		Assert.Equal("02:00", Get<Text>("TimeText").text);
 		Get<TimerScript>("GameManager").countDownSeconds = 3;
 		Run("wait 1");
 		Assert.Equal("00:02", Get<Text>("TimeText").text);
@@ -209,6 +212,9 @@ public class DriveTests : SceneTest
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(Obj("GameplayUI").activeSelf);
 		Assert.True(Obj("Controller").activeSelf);
+		Obj("Controller").SetActive(false);
+		Run("UIManager PauseBtnPressed", "UIManager ResumeBtnPressed");
+		Assert.False(Obj("Controller").activeSelf);
 	}
 
 	[Fact]
