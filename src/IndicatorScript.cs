@@ -11,16 +11,12 @@ public class IndicatorScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        StartCoroutine("Blink");
+        InvokeRepeating("Blink", 0.5f, 0.5f);
     }
 
-    IEnumerator Blink()
+    void Blink()
     {
-        yield return new WaitForSeconds(0.5f);
-        // Once the object goes inactive its coroutines stop, so a plain restart on an inactive
-        // object does not bring it back.
         this.gameObject.SetActive(!this.gameObject.activeSelf);
-        StartCoroutine("Blink");
     }
 
     // Update is called once per frame

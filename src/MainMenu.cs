@@ -188,7 +188,7 @@ IEnumerator wait()
 		if(PlayerPrefs.GetInt("Sound")==1){
 		btnTap.Play();
 		}
-		if (PlayerPrefs.GetInt("Sound",1) == 1)
+		if (PlayerPrefs.GetInt("Sound") == 1)
 		{
 			PlayerPrefs.SetInt ("Sound", 0);
 			SoundBtn.GetComponent<UnityEngine.UI.RawImage>().texture = SoundText[0];

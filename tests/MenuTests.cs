@@ -31,12 +31,13 @@ public class MenuTests : SceneTest
 		Run("load 0");
 		Assert.Equal("SoundOff", Get<RawImage>("SoundBtn").texture.name);
 		Run("MainMenu SoundBtnPressed");
-		Assert.Equal(0, PlayerPrefs.GetInt("Sound", 1));
-		Assert.False(Get<AudioSource>("BGsound").isPlaying);
-		Run("MainMenu SoundBtnPressed");
 		Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
 		Assert.Equal("SoundOn", Get<RawImage>("SoundBtn").texture.name);
 		Assert.True(Get<AudioSource>("BGsound").isPlaying);
+		Run("MainMenu SoundBtnPressed");
+		Assert.Equal(0, PlayerPrefs.GetInt("Sound", 1));
+		Assert.Equal("SoundOff", Get<RawImage>("SoundBtn").texture.name);
+		Assert.False(Get<AudioSource>("BGsound").isPlaying);
 	}
 
 	[Fact]
@@ -104,8 +105,8 @@ public class MenuTests : SceneTest
 		Run("wait 0.6");
 		Assert.NotEqual(start.y, Obj("MenuTruck").transform.rotation.y);
 		Assert.False(Obj("Indicator").activeSelf);
-		Run("wait 1");
-		Assert.False(Obj("Indicator").activeSelf);
+		Run("wait 0.5");
+		Assert.True(Obj("Indicator").activeSelf);
 	}
 }
 
