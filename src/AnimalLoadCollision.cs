@@ -30,7 +30,6 @@ public class AnimalLoadCollision : MonoBehaviour
 	{
 		// isLoaded makes AnimalLoaded fire once, even if the horse keeps touching the trigger.
 		if (col.CompareTag ("Animal") && !isLoaded) {
-			// The timer is not reset on exit, so time spent inside builds up over several visits.
 			if (curr_time <= 2) {
 				curr_time+=Time.deltaTime;
 			}
@@ -44,6 +43,7 @@ public class AnimalLoadCollision : MonoBehaviour
 	void OnTriggerExit(Collider col)
 	{
 		if (col.CompareTag ("Animal")) {
+			curr_time = 0;
 		}
 	}
 }

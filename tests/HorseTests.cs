@@ -64,9 +64,9 @@ public class HorseTests : SceneTest
 	[Fact]
 	public void A3_LoadingTheHorse()
 	{
-		Run("load 3", "move Horse 0 0 20", "wait 1", "move Horse 0 0 0", "wait 1", "move Horse 0 0 20", "wait 1");
-		Assert.True(Obj("Target").activeSelf);
-		Run("wait 0.1");
+		Run("load 3", "move Horse 0 0 20", "wait 1", "move Horse 0 0 0", "wait 0.1", "move Horse 0 0 20", "wait 1.1");
+		Assert.True(Get<CanMoveAnimal>("CanMove").canMove);
+		Run("wait 1");
 		Assert.False(Obj("Target").activeSelf);
 		Assert.False(Obj("JoyStick").activeSelf);
 		Assert.False(Get<CanMoveAnimal>("CanMove").canMove);
