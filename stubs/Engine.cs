@@ -156,6 +156,11 @@ namespace UnityEngine
 			if (m == null)
 				return false;
 			ParameterInfo[] ps = m.GetParameters();
+			if (ps.Length > 0 && !hasArg)
+			{
+				Console.WriteLine("Failed to call " + target.GetType().Name + "." + name + ": it takes an argument and none was given");
+				return true;
+			}
 			try
 			{
 				object[] args = ps.Length == 0 ? null : new[] { arg is IConvertible && ps[0].ParameterType.IsPrimitive ? Convert.ChangeType(arg, ps[0].ParameterType) : arg };
