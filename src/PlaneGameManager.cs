@@ -134,6 +134,10 @@ public class PlaneGameManager : MonoBehaviour
 		else
 		{
 			Time.timeScale = 1;
+			if (PlayerPrefs.GetInt ("Sound") == 1)
+			{
+				jetsound.Play ();
+			}
 			pausepopup.GetComponent<TweenScale>().PlayReverse();
 			isPaused = false;
 			InGameUI.SetActive (true);

@@ -34,14 +34,17 @@ public class PlaneTests : SceneTest
 	[Fact]
 	public void P3_Pause()
 	{
+		PlayerPrefs.SetInt("Sound", 1);
 		Run("load 5", "GameManager PauseButtonPressed");
 		Assert.Equal(0, Time.timeScale);
+		Assert.False(Get<AudioSource>("JetSound").isPlaying);
 		Assert.False(Obj("InGameUI").activeSelf);
 		Assert.True(Get<TweenScale>("PausePopup").enabled);
 		Assert.Equal(1, Count("CallInterstitialAd Pause"));
 		Run("GameManager PauseButtonPressed");
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(Obj("InGameUI").activeSelf);
+		Assert.True(Get<AudioSource>("JetSound").isPlaying);
 		GameObject manager = Obj("GameManager");
 		Run("GameManager RestartButtonPressed");
 		Assert.NotSame(manager, Obj("GameManager"));
