@@ -56,6 +56,7 @@ public class MilkManager : MonoBehaviour
 	{
 		yield return new WaitForSeconds (3);
 		emptyCount++;
+		rate = 0;
 		Debug.Log (emptyCount);
 	}
 	public void EmptyMilkTanker ()
@@ -122,6 +123,7 @@ public class MilkManager : MonoBehaviour
 		if (MilkBottles_Current == MilkBottles_Required)
 		{
 			isFilled = true;
+			rate = 0;
 			gameObject.renderer.enabled = false;
 			MilkFill_Slider.SetActive (false);
 		}
