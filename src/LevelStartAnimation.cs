@@ -36,7 +36,7 @@ public class LevelStartAnimation : MonoBehaviour
     {
         // Once the player is near PlayerDest this switches to the talk stage; isMoving is cleared
         // inside so it runs once.
-        if (isMoving && PlayerAgent.remainingDistance <= PlayerAgent.stoppingDistance)
+        if (isMoving && !PlayerAgent.pathPending && PlayerAgent.remainingDistance <= PlayerAgent.stoppingDistance)
         {
             PlayerReachedFarmer();
         }

@@ -159,13 +159,14 @@ namespace UnityEngine
 	{
 		public float speed = 3.5f, stoppingDistance;
 		public Vector3 destination;
+		public bool pathPending;
 		bool hasPath;
 		Vector3 moving;
 
 		public void SetDestination(Vector3 target)
 		{
 			destination = target;
-			hasPath = true;
+			pathPending = true;
 		}
 
 		public float remainingDistance
@@ -180,6 +181,9 @@ namespace UnityEngine
 
 		void Update()
 		{
+			// The path is worked out on the agent's next frame; until then there is none to measure.
+			hasPath |= pathPending;
+			pathPending = false;
 			float left = remainingDistance - stoppingDistance, step = speed * Time.deltaTime;
 			moving = Vector3.zero;
 			if (left <= 0)

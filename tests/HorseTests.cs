@@ -36,7 +36,9 @@ public class HorseTests : SceneTest
 	[Fact]
 	public void A2_Intro()
 	{
-		Run("load 3", "wait 3.5");
+		Run("load 3", "wait 1.1");
+		Assert.Equal(true, Get<Animator>("Farmer").parameters["Sit"]);
+		Run("wait 2.4");
 		Assert.Equal(false, Get<Animator>("Farmer").parameters["Sit"]);
 		Assert.Equal(true, Get<Animator>("Farmer").parameters["TalkStand"]);
 		Assert.Equal(new Vector3(18, 0, 0), Obj("Player").transform.position);
