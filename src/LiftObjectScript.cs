@@ -21,8 +21,11 @@ public class LiftObjectScript : MonoBehaviour
         {
             hitDistance = hit.distance;
         }
-
-        // When the ray misses, hit keeps its defaults, so the distance reads 0.
+        else
+        {
+            // When the ray misses there is nothing under the load, so it counts as an endless drop.
+            hit.distance = Mathf.Infinity;
+        }
         Debug.DrawLine(transform.position, hit.point);
 
         // A distance between 3 and 6 counts as lifted; a drop below 2 clears it, and distances

@@ -141,7 +141,7 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float Rad2Deg = 57.29578f, Deg2Rad = 0.01745329f;
+		public const float Rad2Deg = 57.29578f, Deg2Rad = 0.01745329f, Infinity = float.PositiveInfinity;
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
