@@ -123,7 +123,7 @@ void callChartAds()
 	
 	IEnumerator RemoveTweenVol()
 	{
-		yield return new WaitForSeconds(1.0f);
+		yield return new WaitForSeconds(1.5f);
 		Destroy(GameObject.Find("BGsound").GetComponent<TweenVolume>());
 	}
 

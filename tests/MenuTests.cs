@@ -20,7 +20,7 @@ public class MenuTests : SceneTest
 		Assert.Equal(2, PlayerPrefs.GetInt("FeedbackCount"));
 		Assert.False(Obj("Buttons").activeSelf);
 		Assert.NotNull(Get<TweenVolume>("BGsound"));
-		Run("wait 1.1");
+		Run("wait 1.6");
 		Assert.Null(Get<TweenVolume>("BGsound"));
 		Assert.Equal(1, Get<TweenScale>("FeedbackPopup").factor);
 	}
