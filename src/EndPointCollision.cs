@@ -87,6 +87,7 @@ public class EndPointCollision : MonoBehaviour
 		if(lstManNum == rnd){
 			rnd = Random.Range(1,4);
 		}
+		lstManNum = rnd;
 		GameObject man = Instantiate(Resources.Load("Man"+rnd)) as GameObject;
 		MAN = man;
 		man.transform.position = GM.Bus.transform.GetChild(1).position;

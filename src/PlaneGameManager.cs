@@ -174,7 +174,7 @@ public class PlaneGameManager : MonoBehaviour
 	IEnumerator Explode ()
 	{
 		yield return new WaitForSeconds (0);
-		GameObject clone = Instantiate (explisionParticle, Jet.transform.position, new Quaternion (0, 0, 0, 0)) as GameObject;
+		GameObject clone = Instantiate (explisionParticle, Jet.transform.position, Quaternion.identity) as GameObject;
 		Jet.SetActive (false);
 		StartCoroutine ("Gameover");
 	}

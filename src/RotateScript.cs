@@ -9,6 +9,6 @@ public class RotateScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		transform.RotateAround (Vector3.up, 0.2f * Time.fixedDeltaTime);
+		transform.RotateAround (Vector3.up, 0.2f * Time.deltaTime);
 	}
 }
