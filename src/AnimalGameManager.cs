@@ -53,7 +53,7 @@ public class AnimalGameManager : MonoBehaviour
 		CurrentLevelNum = PlayerPrefs.GetInt("CurrentLevel",1);
 		CurrentTruckNum = 1;
 		CurrentPartNum = PlayerPrefs.GetInt("CurrentPart",1);
-		CurrentLevel = Levels[CurrentLevelNum-1] as GameObject;
+		CurrentLevel = Levels[CurrentLevelNum-1];
 		CurrentLevel.SetActive (true);
 		CurrentAnimal = Animals [0];
 		CurrentAnimal.SetActive (true);

@@ -185,7 +185,7 @@ public class GameManager : MonoBehaviour
         yield return new WaitForSeconds(1.0f);
         // The volume tween is removed one second after this starts, so the tween has run before it
         // is destroyed.
-        Destroy(BGSound.GetComponent<TweenVolume>()); ;
+        Destroy(BGSound.GetComponent<TweenVolume>());
     }
 
 

@@ -29,7 +29,7 @@ public class LifterSelection : MonoBehaviour,IinAppPurchaseEvents
 		PlayerPrefs.SetInt ("Lifter1Unlock", 1);
 		PlayerPrefs.SetInt ("Lifter2Unlock", 1);
 		
-		if (((GameObject.Find ("BGsound")) as GameObject))
+		if (GameObject.Find ("BGsound"))
 		{
 			if (!(GameObject.Find ("BGsound").GetComponent<AudioSource> ().isPlaying))
 			{

@@ -28,13 +28,13 @@ public class MainMenu : MonoBehaviour {
 			BGSound.SetActive(true);
 		}
 		PelderixAdSdk.MelrovikAds.logScreen ("Main Menu");
-		if (((GameObject.Find ("BGsound")) as GameObject))
+		if (GameObject.Find ("BGsound"))
 		{
 			GameObject.Find ("BGsound").transform.position = GameObject.Find ("Main Camera").transform.position;
 		}
 		if (PlayerPrefs.GetInt ("Sound") == 1)
 		{
-			if (((GameObject.Find ("BGsound")) as GameObject))
+			if (GameObject.Find ("BGsound"))
 			{
 			if(!GameObject.Find("BGsound").GetComponent<AudioSource>().isPlaying)
 			{
@@ -56,12 +56,12 @@ public class MainMenu : MonoBehaviour {
 		else
 		{
 			SoundBtn.GetComponent<UnityEngine.UI.RawImage>().texture = SoundText[0];
-			if (((GameObject.Find ("BGsound")) as GameObject))
+			if (GameObject.Find ("BGsound"))
 			{
 			GameObject.Find ("BGsound").GetComponent<AudioSource> ().Stop ();
 			}
 		}
-		PlayerPrefs.SetInt("FeedbackCount",(PlayerPrefs.GetInt("FeedbackCount",0))+1);
+		PlayerPrefs.SetInt("FeedbackCount",PlayerPrefs.GetInt("FeedbackCount",0)+1);
 		if(PlayerPrefs.GetInt("FeedbackCount",0)>=2){
 			Buttons.SetActive(false);
 			feedbackPopup.GetComponent<TweenScale>().PlayForward();
@@ -117,7 +117,7 @@ void callChartAds()
 		
 		yield return new WaitForSeconds (0.5f);
 	
-		Indicators.SetActive (!(Indicators.activeSelf));	
+		Indicators.SetActive (!Indicators.activeSelf);	
 		StartCoroutine ("ToggleIndicators");
 	}
 	
@@ -136,7 +136,7 @@ void callChartAds()
 		
 			btnTap.Play();
 			}
-		if (((GameObject.Find ("BGsound")) as GameObject))
+		if (GameObject.Find ("BGsound"))
 		{
 			GameObject.Find ("BGsound").transform.parent=null;
 		}
@@ -192,7 +192,7 @@ IEnumerator wait()
 		{
 			PlayerPrefs.SetInt ("Sound", 0);
 			SoundBtn.GetComponent<UnityEngine.UI.RawImage>().texture = SoundText[0];
-			if (((GameObject.Find ("BGsound")) as GameObject))
+			if (GameObject.Find ("BGsound"))
 			{
 			GameObject.Find ("BGsound").GetComponent<AudioSource> ().Stop ();
 			}
@@ -201,7 +201,7 @@ IEnumerator wait()
 		{
 			PlayerPrefs.SetInt ("Sound", 1);
 			SoundBtn.GetComponent<UnityEngine.UI.RawImage>().texture = SoundText[1];
-			if (((GameObject.Find ("BGsound")) as GameObject))
+			if (GameObject.Find ("BGsound"))
 			{
 			GameObject.Find ("BGsound").GetComponent<AudioSource> ().Play ();
 			}
