@@ -25,7 +25,7 @@ public class DialogueScenescript : MonoBehaviour
 	{
 		buyerpopup.SetActive (true);
 		StartCoroutine(writeText(buyerText,"HI ROBERT, \nI CAME HERE TO BUY A NEW HORSE",0.1f));
-		this.Invoke ("ShowSeller",6f);
+		Invoke ("ShowSeller",6f);
 
 	}
 
@@ -55,11 +55,11 @@ public class DialogueScenescript : MonoBehaviour
 		
 		string gradualText = string.Empty;
 		// The placeholder is shown only until the first character is written.
-		obj.text = ("_");
+		obj.text = "_";
 		for(int i =0 ; i < text.Length; ++i)
 		{
 			gradualText+=text[i];
-			obj.text = gradualText + string.Empty;
+			obj.text = gradualText;
 			yield return new WaitForSeconds(speed);
 		}
 		

@@ -94,7 +94,7 @@ public class LevelStartAnimation : MonoBehaviour
         yield return new WaitForSeconds(1f);
         Farmer.GetComponent<Animator>().SetBool("TalkStand", true);
         FarmerReachedSound.Play();
-        StartCoroutine(writeText(AGM.Subtitles, AGM.Dialog2[AGM.CurrentLevelNum - 1].ToString(), 0.035f));
+        StartCoroutine(writeText(AGM.Subtitles, AGM.Dialog2[AGM.CurrentLevelNum - 1], 0.035f));
         StartCoroutine("AnimalMoveStart");
     }
 
@@ -112,7 +112,7 @@ public class LevelStartAnimation : MonoBehaviour
         PlayerAgent.enabled = true;
         // Dialogues are indexed by level counted from 1; the typing takes 0.035 seconds per
         // character.
-        StartCoroutine(writeText(AGM.Subtitles, AGM.Dialog1[AGM.CurrentLevelNum-1].ToString(), 0.035f));
+        StartCoroutine(writeText(AGM.Subtitles, AGM.Dialog1[AGM.CurrentLevelNum-1], 0.035f));
         yield return new WaitForSeconds(PlayerReachedSound.clip.length);
         AGM.Subtitles.text = string.Empty;
         // Only levels 1, 2, 5, 6 and 9 walk the farmer to the animal; the others go straight to
@@ -151,7 +151,7 @@ public class LevelStartAnimation : MonoBehaviour
         for (int i = 0; i < text.Length; i++)
         {
             gradualText += text[i];
-            obj.text = gradualText + string.Empty;
+            obj.text = gradualText;
             yield return new WaitForSeconds(speed);
         }
         // Sets the full text at the end so the result does not depend on the per-character

@@ -174,7 +174,7 @@ public class PlaneGameManager : MonoBehaviour
 	IEnumerator Explode ()
 	{
 		yield return new WaitForSeconds (0);
-		GameObject clone = Instantiate (explisionParticle, Jet.transform.position, Quaternion.identity) as GameObject;
+		Instantiate (explisionParticle, Jet.transform.position, Quaternion.identity);
 		Jet.SetActive (false);
 		StartCoroutine ("Gameover");
 	}
