@@ -66,9 +66,9 @@ public class LiftObjectScript : MonoBehaviour
     {
     }
 
-    void OnCollisionStay(Collision collobb)
+    void OnCollisionStay(Collision collObj)
     {
-        if (collobb.gameObject.tag == "Player" && GM.gameState == GameManager.GameState.InGame && !isDone)
+        if (collObj.gameObject.tag == "Player" && GM.gameState == GameManager.GameState.InGame && !isDone)
         {
             // The lifter counts as full while it touches the player with the load above 2.5 units.
             if (hitDistance > 2.5f)

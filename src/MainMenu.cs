@@ -92,13 +92,13 @@ void callChartAds()
 	}
 	private void MakeMan1 ()
 	{
-		int a = Random.Range (1, 4);
-		if (lstManNum == a)
+		int rnd = Random.Range (1, 4);
+		if (lstManNum == rnd)
 		{
-			a = Random.Range (1, 4);
+			rnd = Random.Range (1, 4);
 		}
-		lstManNum = a;
-		GameObject man = Instantiate (Resources.Load ("Man" + a)) as GameObject;
+		lstManNum = rnd;
+		GameObject man = Instantiate (Resources.Load ("Man" + rnd)) as GameObject;
 		Destroy (man.GetComponent<ManCollision> ());
 		MAN = man;
 		man.transform.localScale = new Vector3 (2.5f, 2.5f, 2.5f);

@@ -26,7 +26,7 @@ public class StopCollision : MonoBehaviour
     int LastCamPos;
     public GameObject parkingImage;
     float curr_time;
-    Quaternion originalBusPos;
+    Quaternion originalBusRotation;
     bool canMoveDog;
     AudioSource StopTruckSound, GoSound;
     GameObject MAN;
@@ -135,29 +135,29 @@ public class StopCollision : MonoBehaviour
     {
         // The integer Range excludes its upper bound, so this picks 1 to 3 and Resources must hold
         // Man1, Man2 and Man3.
-        int ran = Random.Range(1, 4);
-        GameObject Man1 = Instantiate(Resources.Load("Man" + ran)) as GameObject;
-        MAN = Man1;
+        int rnd = Random.Range(1, 4);
+        GameObject man = Instantiate(Resources.Load("Man" + rnd)) as GameObject;
+        MAN = man;
         // The passenger starts at bus child 1 on the right and child 2 on the left, so the bus's
         // child order matters.
         if (isRight)
         {
-            Man1.transform.position = GM.Bus.transform.GetChild(1).position;
-            Man1.transform.rotation = GM.Bus.transform.GetChild(1).rotation;
+            man.transform.position = GM.Bus.transform.GetChild(1).position;
+            man.transform.rotation = GM.Bus.transform.GetChild(1).rotation;
         }
         else
         {
-            Man1.transform.position = GM.Bus.transform.GetChild(2).position;
-            Man1.transform.rotation = GM.Bus.transform.GetChild(2).rotation;
+            man.transform.position = GM.Bus.transform.GetChild(2).position;
+            man.transform.rotation = GM.Bus.transform.GetChild(2).rotation;
         }
-        if (Man1.GetComponent<Rigidbody>().constraints != RigidbodyConstraints.FreezeAll)
+        if (man.GetComponent<Rigidbody>().constraints != RigidbodyConstraints.FreezeAll)
         {
-            Man1.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
+            man.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
         }
-        Man1.GetComponent<Animator>().SetFloat("Speed", .5f);
+        man.GetComponent<Animator>().SetFloat("Speed", .5f);
         MoveManOut1 = true;
         // Each passenger is removed 4 s after spawning.
-        Destroy(Man1, 4);
+        Destroy(man, 4);
     }
     void OnTriggerEnter(Collider ColObj)
     {
@@ -177,11 +177,11 @@ public class StopCollision : MonoBehaviour
 
             // Angle between the stop's forward and the direction from player to stop. Below 90
             // keeps isOnRight as the side; above 90 flips it; exactly 90 leaves isRight unchanged.
-            Vector3 really = transform.position - ColObj.transform.position;
-            Vector3 forw = transform.forward;
-            float nn = Vector3.Angle(really, forw);
+            Vector3 toStop = transform.position - ColObj.transform.position;
+            Vector3 forward = transform.forward;
+            float angle = Vector3.Angle(toStop, forward);
 
-            if (nn < 90)
+            if (angle < 90)
             {
                 if (isOnRight)
                 {
@@ -192,7 +192,7 @@ public class StopCollision : MonoBehaviour
                     isRight = false;
                 }
             }
-            else if (nn > 90)
+            else if (angle > 90)
             {
                 if (isOnRight)
                 {
@@ -219,8 +219,8 @@ public class StopCollision : MonoBehaviour
                 parkingImage.SetActive(false);
                 isDone = true;
                 print("STOPPED " + GM.Bus.transform.position);
-                // This holds the bus rotation, not its position, and ChangeCam restores it.
-                originalBusPos = GM.Bus.transform.rotation;
+                // ChangeCam restores this rotation.
+                originalBusRotation = GM.Bus.transform.rotation;
                 GM.Bus.GetComponent<Rigidbody>().velocity = Vector3.zero;
                 // Brakes go on again after 0.2 s. The barrier opens one second after the stop
                 // sound's length.
@@ -292,7 +292,7 @@ public class StopCollision : MonoBehaviour
         UI_Controller.isBrake(false);
         yield return new WaitForSeconds(3f);
         UI_Manager.EnableGamePlayUI();
-        GM.Bus.transform.rotation = originalBusPos;
+        GM.Bus.transform.rotation = originalBusRotation;
         GM.ChangeCamTarget();
         UI_Controller.CamPos = LastCamPos;
     }

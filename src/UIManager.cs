@@ -59,22 +59,22 @@ public class UIManager : MonoBehaviour {
         {
             btnTap.Play();
         }
-        Animation Lifterranim = Lifter.GetComponentInChildren<Animation>();
+        Animation lifterAnim = Lifter.GetComponentInChildren<Animation>();
 		// Presses are ignored while the clip plays. Raising runs Liftup forward at 0.1 speed,
 		// taking ten times the clip length.
-		if (!Lifterranim.isPlaying && !isLifterUp) {
-			Lifterranim ["Liftup"].speed = .1f;
-			Lifterranim.Play ("Liftup");
+		if (!lifterAnim.isPlaying && !isLifterUp) {
+			lifterAnim ["Liftup"].speed = .1f;
+			lifterAnim.Play ("Liftup");
 			isLifterUp = true;
 			liftupbtn.GetComponent<RawImage> ().texture = liftText [0];
 		} 
-		else if(!Lifterranim.isPlaying && isLifterUp) {
+		else if(!lifterAnim.isPlaying && isLifterUp) {
 			isLifterUp = false;
-			Lifterranim ["Liftup"].speed = -.1f;
+			lifterAnim ["Liftup"].speed = -.1f;
 			// Negative speed plays backwards, so the clip must start from its end to lower the
 			// lifter.
-			Lifterranim ["Liftup"].time = Lifterranim ["Liftup"].length;
-			Lifterranim.Play ("Liftup");
+			lifterAnim ["Liftup"].time = lifterAnim ["Liftup"].length;
+			lifterAnim.Play ("Liftup");
 			liftupbtn.GetComponent<RawImage> ().texture = liftText [1];
 		}
     }
